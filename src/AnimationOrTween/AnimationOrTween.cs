@@ -1,0 +1,27 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Names the playback direction and the enable and disable conditions; each member's numeric
+	/// value is fixed.
+	/// </summary>
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay = 1,
+		IgnoreDisabledState = 2,
+	}
+}

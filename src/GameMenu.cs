@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class GameMenu : MonoBehaviour {
+	public GameObject QuitGame;
+	public GameObject BuyPop;
+	public GameObject GameOver;
+	void Update () {
+
+		
+	}
+	/// <summary>
+	/// The quit pop-up starts hidden; Quit and CancelQuit toggle it.
+	/// </summary>
+	void Start()
+	{
+		QuitGame.SetActive(false);
+	}
+	public void Menu()
+	{
+		Application.LoadLevel("Level0");
+	}
+	public void Achievements()
+	{
+		Application.LoadLevel("Achievements");
+	}
+	public void HowToPlay()
+	{
+		Application.LoadLevel("HowToPlay");
+	}
+	public void Quit()
+	{
+		QuitGame.SetActive(true);
+	}
+	public void CancelQuit()
+	{
+		QuitGame.SetActive(false);
+	}
+	/// <summary>
+	/// Dismissing the purchase pop-up shows the game-over panel instead.
+	/// </summary>
+	public void CancelQBuy(){
+		BuyPop.SetActive(false);
+		GameOver.SetActive(true);
+}
+	public void Level6(){
+		}
+	public void StartNew()
+	{
+		Application.LoadLevel("Level1");
+	}
+}

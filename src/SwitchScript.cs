@@ -1,0 +1,132 @@
+using UnityEngine;
+
+/// <summary>
+/// Rotates the named switch to the next angle in AnglesAvailable on each click, wrapping from the
+/// last angle to the first, and retags it with its direction.
+/// </summary>
+public class SwitchScript : MonoBehaviour {
+
+	public int[] AnglesAvailable;
+	public static int dummy=0;
+	/// <summary>
+	/// Static and never reset to false, so once any switch passes this check, later switches skip
+	/// the error.
+	/// </summary>
+	public static bool check=false;
+	public string GameobjectName;
+	public AudioSource BGAudiosource;
+	public AudioClip audioclipSound;
+	public AudioListener Listener;
+
+	void Awake()
+	{
+		// The current rotation must appear in the array; otherwise dummy keeps a stale value and
+		// the next angle is chosen wrongly.
+		for(int i=0;i<=AnglesAvailable.Length - 1;i++)
+		{
+			if(AnglesAvailable[i]==(int)transform.eulerAngles.y)
+			{
+				check = true;
+			}
+			if(AnglesAvailable[i]==0 || AnglesAvailable[i]==90 || AnglesAvailable[i]==270 || AnglesAvailable[i]==180 || AnglesAvailable[i]==-180 || AnglesAvailable[i]==-90 || AnglesAvailable[i]==-270 || AnglesAvailable[i]==360 )
+			{
+			}
+			else
+			{
+				Debug.LogError("Please input correct values in Switch array");
+			}
+		}
+		if(AnglesAvailable.Length>4)
+		{
+			Debug.LogError("Maximum number of values in switch array is 4");
+		}
+		
+		if(check==false)
+		{
+			Debug.LogError("Current transform angle of gameobject Switch Direction must lie in between angles array: AnglesAvailable ");
+		}
+	}
+
+		void ArrowDirectionControl()
+		{
+			
+			// eulerAngles.y is read back in 0..360, so the negative cases never match, and an
+			// angle like 89.99 truncates to 89 and sets no tag.
+			if((int)transform.eulerAngles.y==0 || (int)transform.eulerAngles.y==360)
+			{
+				gameObject.tag="right";
+			}
+			if((int)transform.eulerAngles.y==180 || (int)transform.eulerAngles.y==-180)
+			{
+				gameObject.tag="left";
+			}
+			if((int)transform.eulerAngles.y==90 || (int)transform.eulerAngles.y==-270)
+			{
+				gameObject.tag="back";
+			}
+			if((int)transform.eulerAngles.y==270 || (int)transform.eulerAngles.y==-90)
+			{
+				gameObject.tag="forward";
+			}
+			
+		}
+	void Update () 
+	{
+		Ray Ray;
+
+		// Every SwitchScript casts its own ray, but only the one whose GameobjectName matches the
+		// hit object acts.
+		Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+
+		RaycastHit hit;
+
+		if (Physics.Raycast(Ray, out hit ,1000))
+		{
+				if(Input.GetMouseButtonDown(0))
+				{
+					if(hit.collider.gameObject.name==GameobjectName)
+					{
+						
+						for(int i=0;i<=AnglesAvailable.Length - 1;i++)
+						{
+							if((int)hit.collider.transform.eulerAngles.y==AnglesAvailable[i])
+							{
+								// dummy is static and shared by all switches; it is valid only
+								// because it is set here just before use.
+								dummy=i;
+							}
+						}
+
+					if(dummy==AnglesAvailable.Length-1)
+					{
+						dummy=0;
+						Vector3 pos=new Vector3(0,0,0);
+						pos.y=AnglesAvailable[dummy];
+						hit.transform.eulerAngles=  pos;
+						ArrowDirectionControl();
+						
+						//play sound code
+						BGAudiosource.volume = 1f;
+						BGAudiosource.clip= audioclipSound;
+						BGAudiosource.Play();
+						
+					}
+					else
+					{
+						Vector3 pos=new Vector3(0,0,0);
+						pos.y=AnglesAvailable[dummy+1];
+						hit.transform.eulerAngles=  pos;
+						ArrowDirectionControl();
+						
+						//play sound code
+						BGAudiosource.volume = 1f;
+						BGAudiosource.clip= audioclipSound;
+						BGAudiosource.Play();
+						
+					
+					}
+					}
+				}
+		}
+	}
+}
