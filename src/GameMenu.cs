@@ -25,7 +25,21 @@ public class GameMenu : MonoBehaviour {
 	}
 	public void HowToPlay()
 	{
-		Application.LoadLevel("HowToPlay");
+		Application.LoadLevel("Howto");
+	}
+	/// <summary>
+	/// Objects3dClickDetection sends this before lighting its own children, so only the clicked
+	/// 3D button stays lit.
+	/// </summary>
+	public void TurnAllLightsOff()
+	{
+		foreach (Objects3dClickDetection button in FindObjectsOfType(typeof(Objects3dClickDetection)))
+		{
+			foreach (Transform light in button.transform)
+			{
+				light.gameObject.SetActive(false);
+			}
+		}
 	}
 	public void Quit()
 	{
@@ -43,6 +57,7 @@ public class GameMenu : MonoBehaviour {
 		GameOver.SetActive(true);
 }
 	public void Level6(){
+		Application.LoadLevel("Level6");
 		}
 	public void StartNew()
 	{

@@ -20,6 +20,8 @@ public class IntroHow : MonoBehaviour {
 	/// </summary>
 	void Start () {
 
+        // A lost or cleared level leaves timeScale at 0, which would hold the timed steps.
+        Time.timeScale = 1;
         Tracks.SetActive(false);
         Cubes.SetActive(false);
         Switches.SetActive(false);
