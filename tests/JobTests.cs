@@ -131,11 +131,12 @@ public class JobTests : GameTest {
 		// The cube step shows after 3 s, and its first cube comes 2 s later.
 		Play("click MainMenu Help", "wait 0.1", "click IntroHow StartHowTo", "click IntroHow StartCube", "wait 5.1");
 		GameObject cube = Assert.Single(Host.Roots, g => g.tag == "Space");
-		Assert.Equal(colours[cube.name], cube.renderer.material.color);
 		Assert.Equal(Vector3.left * 10, cube.GetComponent<ConstantForce>().force);
 		Assert.True(Find("Belt").renderer.material.GetTextureOffset("_MainTex").x > 5);
 		Play("wait 5");
-		Assert.Equal(2, Host.Roots.Count(g => g.tag == "Space"));
+		GameObject[] cubes = Host.Roots.Where(g => g.tag == "Space").ToArray();
+		Assert.Equal(2, cubes.Length);
+		Assert.All(cubes, c => Assert.Equal(colours[c.name], c.renderer.material.color));
 	}
 
 	[Fact]

@@ -19,6 +19,20 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
+	public void CollectorNeverTakesTheColourItWasJustHitWith()
+	{
+		StartLevel();
+		GameObject collector = Find("CollectorMiddle");
+		collector.GetComponent<CollectorStartColor>().NumberOfStates = 50;
+		for (int hit = 0; hit < 40; hit++) {
+			string colour = collector.tag;
+			Drop(colour, 0, 0);
+			Play("wait 0.02");
+			Assert.NotEqual(colour, collector.tag);
+		}
+	}
+
+	[Fact]
 	public void NoColourHasMoreLiveCubesThanCollectorsOfIt()
 	{
 		StartLevel();
