@@ -150,7 +150,7 @@ public static class Scenes {
 		game.HUD = Make("HUD");
 		Label("Timer", game.HUD).gameObject.AddComponent<TimerScript>().Timer = 60;
 		game.HUDLivesCounter = Label("Lives", game.HUD);
-		game.LevelDisplay = Label("LevelName", null).gameObject;
+		game.LevelDisplay = Label("LevelName", game.HUD).gameObject;
 		game.StartGame = Make("StartGame");
 		game.Gameover = Make("Gameover");
 		game.SaveMeCounter_Label = Label("SaveMeCounter", game.Gameover);

@@ -145,11 +145,11 @@ public class JobTests : GameTest {
 		StartLevel();
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Assert.All(new[] { "Gameover", "LevelCleared", "StartGame", "HUD", "BuyExtraLivesPopUp", "QuitPopUp" }, name => Assert.Null(Find(name)));
-		Assert.Equal("1 highscore ", Text("LevelName"));
 		Play("click CollectorAI StartGameOnFun");
 		Assert.NotNull(Find("StartGame"));
 		Play("click CollectorAI StartGameOK", "wait 2");
 		Assert.Null(Find("StartGame"));
+		Assert.Equal("1 highscore ", Text("LevelName"));
 		Assert.Equal("1", Text("Lives"));
 		Assert.Equal("0:57", Text("Timer"));
 	}
