@@ -83,7 +83,7 @@ namespace UnityEngine
 			building = true;
 			levels[name]();
 			building = false;
-			scene.ToList().ForEach(Wake);
+			foreach (GameObject root in Roots) Wake(root);
 		}
 
 		public static void Frame()
