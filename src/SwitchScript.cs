@@ -9,8 +9,7 @@ public class SwitchScript : MonoBehaviour {
 	public int[] AnglesAvailable;
 	public static int dummy=0;
 	/// <summary>
-	/// Static and never reset to false, so once any switch passes this check, later switches skip
-	/// the error.
+	/// Set in Awake when this switch's current angle is in AnglesAvailable; reset for each switch.
 	/// </summary>
 	public static bool check=false;
 	public string GameobjectName;
@@ -20,11 +19,12 @@ public class SwitchScript : MonoBehaviour {
 
 	void Awake()
 	{
-		// The current rotation must appear in the array; otherwise dummy keeps a stale value and
-		// the next angle is chosen wrongly.
+		// The current rotation must appear in the array; otherwise the first click turns the
+		// switch to the first angle. Array angles are compared as eulerAngles reads them, in 0..360.
+		check=false;
 		for(int i=0;i<=AnglesAvailable.Length - 1;i++)
 		{
-			if(AnglesAvailable[i]==(int)transform.eulerAngles.y)
+			if((AnglesAvailable[i]+360)%360==(int)transform.eulerAngles.y)
 			{
 				check = true;
 			}
@@ -86,13 +86,13 @@ public class SwitchScript : MonoBehaviour {
 				{
 					if(hit.collider.gameObject.name==GameobjectName)
 					{
-						
+						// dummy is static and shared by all switches, so it is reset here: no
+						// match leaves -1, and the switch turns to the first angle.
+						dummy=-1;
 						for(int i=0;i<=AnglesAvailable.Length - 1;i++)
 						{
-							if((int)hit.collider.transform.eulerAngles.y==AnglesAvailable[i])
+							if((int)hit.collider.transform.eulerAngles.y==(AnglesAvailable[i]+360)%360)
 							{
-								// dummy is static and shared by all switches; it is valid only
-								// because it is set here just before use.
 								dummy=i;
 							}
 						}

@@ -12,9 +12,13 @@ public class RuleTests : GameTest {
 	{
 		StartLevel();
 		GameObject switchObject = Find("Switch");
-		foreach (string expected in new[] { "180 left", "270 forward", "0 right", "90 back" }) {
-			Play("tap 0 4");
-			Assert.Equal(expected, switchObject.transform.eulerAngles.y + " " + switchObject.tag);
+		// The same angles given as the negative values that Awake accepts; they read back in 0..360.
+		foreach (int[] angles in new[] { new[] { 0, 90, 180, 270 }, new[] { 90, -180, -90, 0 } }) {
+			switchObject.GetComponent<SwitchScript>().AnglesAvailable = angles;
+			foreach (string expected in new[] { "180 left", "270 forward", "0 right", "90 back" }) {
+				Play("tap 0 4");
+				Assert.Equal(expected, switchObject.transform.eulerAngles.y + " " + switchObject.tag);
+			}
 		}
 	}
 
