@@ -43,7 +43,7 @@ public class CollectorAI : MonoBehaviour {
 	public UILabel HUDLivesCounter;
 
 	private int CurrentHighScore;
-	private int x;
+	private int colorIndex;
 
 	//static values
 	public static int Score = 0;
@@ -207,8 +207,8 @@ public class CollectorAI : MonoBehaviour {
 		//Main controlling Function; To control the index of cube color instantiation
 		void StartFun ()
 		{
-			int count = 0;
-			int count2 = 0;
+			int liveCubes = 0;
+			int collectorsOfColor = 0;
 			// CubeTagArray holds one entry per active collector, so a colour shared by two
 			// collectors is twice as likely to be picked.
 			CubeTagArray.Clear ();
@@ -222,40 +222,37 @@ public class CollectorAI : MonoBehaviour {
 			}
 			if(CubeTagArray.Count >0)
 			{
-				if(CubeTagArray.Count > 0)
+				colorIndex = UnityEngine.Random.Range (0, CubeTagArray.Count);
+				
+				
+				// Counts live cubes of the picked colour. Only children of this object are
+				// counted, which is why spawned cubes are parented here.
+				foreach (Transform child in transform) 
 				{
-					x = UnityEngine.Random.Range (0, CubeTagArray.Count);
+					if(CubeTagArray[colorIndex] == child.gameObject.tag)
+					{
+						liveCubes++;
+					}
 					
+				}
+				for(int i = 0; i <= Collectors.Length-1; i++)
+				{
+					if(Collectors[i].tag == CubeTagArray[colorIndex])
+					{
+						collectorsOfColor++;
+					}
+				}
+				if(liveCubes < collectorsOfColor)
+				{
+					CancelInvoke("StartFun");
+					CubeInstantiate(CubeTagArray[colorIndex]);
 					
-					// Counts live cubes of the picked colour. Only children of this object are
-					// counted, which is why spawned cubes are parented here.
-					foreach (Transform child in transform) 
-					{
-						if(CubeTagArray[x] == child.gameObject.tag)
-						{
-							count++;
-						}
-						
-					}
-					for(int i = 0; i <= Collectors.Length-1; i++)
-					{
-						if(Collectors[i].tag == CubeTagArray[x])
-						{
-							count2++;
-						}
-					}
-					if(count < count2)
-					{
-						CancelInvoke("StartFun");
-						CubeInstantiate(CubeTagArray[x]);
-						
-					}
-					else
-					{
-						CancelInvoke("StartFun");
-						Invoke("StartFun",0.06f);
-						
-					}
+				}
+				else
+				{
+					CancelInvoke("StartFun");
+					Invoke("StartFun",0.06f);
+					
 				}
 			}
 			else
@@ -289,25 +286,25 @@ public class CollectorAI : MonoBehaviour {
 			//Cube instantiating functions, should be called by StartFun only
 				void CubeInstantiate(string color)
 				{
-					int count = 0;
-					int count2 = 0;
+					int collectorsOfColor = 0;
+					int liveCubes = 0;
 					
 					foreach (Transform child in transform) 
 					{
 						if(color == child.gameObject.tag)
 						{
-							count2++;
+							liveCubes++;
 						}
 					}
 					for(int i = 0; i <= Collectors.Length-1; i++)
 					{
 						if(Collectors[i].tag == color)
 						{
-							count++;
+							collectorsOfColor++;
 						}
 					}
 					
-					if(count2 < count)
+					if(liveCubes < collectorsOfColor)
 					{
 						if(color=="Red")
 						{
