@@ -320,8 +320,7 @@ public class CollectorAI : MonoBehaviour {
 							myCube.transform.parent = transform; // parenting the instantiated cube 
 
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							// Schedules the next pick, so consecutive spawns are TimeInterval
 							// seconds apart.
 							Invoke("StartFun",TimeInterval);
@@ -340,8 +339,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							Invoke("StartFun",TimeInterval);
 							LastRandomTime=Time.time;
 
@@ -357,8 +355,7 @@ public class CollectorAI : MonoBehaviour {
 								
 							myCube.transform.parent = transform;
 								
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							Invoke("StartFun",TimeInterval);
 							LastRandomTime=Time.time;
 						}
@@ -372,8 +369,7 @@ public class CollectorAI : MonoBehaviour {
 								
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							Invoke("StartFun",TimeInterval);
 							LastRandomTime=Time.time;
 						}
@@ -387,8 +383,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							Invoke("StartFun",TimeInterval);
 							LastRandomTime=Time.time;
 						}
@@ -421,8 +416,7 @@ public class CollectorAI : MonoBehaviour {
 							myCube.transform.parent = transform; // parenting the instantiated cube 
 							
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							LastRandomTime=Time.time;
 							
 							
@@ -438,8 +432,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							LastRandomTime=Time.time;
 							
 						}
@@ -454,8 +447,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							LastRandomTime=Time.time;
 						}
 						else if(color=="Green")
@@ -468,8 +460,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							LastRandomTime=Time.time;
 						}
 						else if(color=="Yellow")
@@ -482,8 +473,7 @@ public class CollectorAI : MonoBehaviour {
 							
 							myCube.transform.parent = transform;
 							
-							GameObject load_ =GameObject.Find("CollectorAI");
-							load_.SendMessage("SpawnSoundFun");
+							GameObject.Find("CollectorAI").SendMessage("SpawnSoundFun");
 							LastRandomTime=Time.time;
 						}
 						

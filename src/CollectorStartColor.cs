@@ -155,8 +155,7 @@ public class CollectorStartColor : MonoBehaviour {
 						if(NumberOfStates < 0.1f)
 						{
 							
-						GameObject score_ = GameObject.Find("CollectorAI");
-						score_.SendMessage("ClearedHitSoundFun");	
+						GameObject.Find("CollectorAI").SendMessage("ClearedHitSoundFun");	
 						CollectorAI.Score+=10;
 						
 						print("I should not ask for more");
@@ -182,8 +181,7 @@ public class CollectorStartColor : MonoBehaviour {
 								
 						print("score inc");
 							// calling sound script function
-						GameObject score_ = GameObject.Find("CollectorAI");
-						score_.SendMessage("CorrectHitSoundFun");
+						GameObject.Find("CollectorAI").SendMessage("CorrectHitSoundFun");
 						//updating the score value
 						CollectorAI.Score+=10;
 						print("SCORE "+CollectorAI.Score);
@@ -194,8 +192,7 @@ public class CollectorStartColor : MonoBehaviour {
 		}
 		else
 		{
-			GameObject avoid = GameObject.Find("CollectorAI");
-				avoid.SendMessage("WrongHitSoundFun");	
+			GameObject.Find("CollectorAI").SendMessage("WrongHitSoundFun");	
 			CollectorAI.LostCubes++;
 			
 		}

@@ -21,8 +21,7 @@ public class Destroyer : MonoBehaviour {
 	void OnTriggerEnter(Collider hit) {
 				if (hit.collider.gameObject.tag == "Red" || hit.collider.gameObject.tag == "Blue" || hit.collider.gameObject.tag == "Purple" || hit.collider.gameObject.tag == "Green" || hit.collider.gameObject.tag == "Yellow") {
 			Destroy(hit.gameObject);
-						GameObject Collect= GameObject.Find ("CollectorAI");
-						Collect.SendMessage ("WrongHitSoundFun");
+						GameObject.Find ("CollectorAI").SendMessage ("WrongHitSoundFun");
 				}
 		}
 }

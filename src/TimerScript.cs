@@ -36,10 +36,10 @@ public class TimerScript : MonoBehaviour {
 				print("TIME OVER");
 				
 				
-				GameObject score_ = GameObject.Find("CollectorAI");
-				score_.SendMessage("GameoverFun");
+				GameObject collectorAI = GameObject.Find("CollectorAI");
+				collectorAI.SendMessage("GameoverFun");
 				
-				score_.SendMessage("ScoreDisplay");
+				collectorAI.SendMessage("ScoreDisplay");
 				
 				CollectorAI.GameStarted=false;
 				
