@@ -80,7 +80,7 @@ public class CollectorAI : MonoBehaviour {
 			BuyExtraLivesPopUp.SetActive(false);
 			
 		
-			LevelDisplay.gameObject.GetComponent<UILabel>().text=LevelName;
+			LevelDisplay.GetComponent<UILabel>().text=LevelName;
 			Score=0;
 			FinalScore=0f;
 			LostCubes = 0;
@@ -113,9 +113,7 @@ public class CollectorAI : MonoBehaviour {
 	{
 		// Expects scene names of the form "Level<n>": the first five characters are dropped and
 		// the rest is parsed, so "Level7" loads "Level8". Any other name makes int.Parse throw.
-		string lname=string.Empty;
-
-		lname= Application.loadedLevelName.ToString();
+		string lname= Application.loadedLevelName;
 		lname = lname.Remove(0,5);
 		int i =int.Parse (lname);
 		i=i+1;

@@ -171,8 +171,7 @@ public class CollectorStartColor : MonoBehaviour {
 							}
 							StartColor="Disabled";
 							gameObject.tag="Disabled";
-							CollectorStartColor cc=gameObject.GetComponent<CollectorStartColor>();
-							cc.enabled=false;
+							enabled=false;
 							
 						}
 						else
