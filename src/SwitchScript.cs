@@ -7,7 +7,7 @@ using UnityEngine;
 public class SwitchScript : MonoBehaviour {
 
 	public int[] AnglesAvailable;
-	public static int dummy=0;
+	public static int angleIndex=0;
 	/// <summary>
 	/// Set in Awake when this switch's current angle is in AnglesAvailable; reset for each switch.
 	/// </summary>
@@ -72,36 +72,34 @@ public class SwitchScript : MonoBehaviour {
 		}
 	void Update () 
 	{
-		Ray Ray;
-
 		// Every SwitchScript casts its own ray, but only the one whose GameobjectName matches the
 		// hit object acts.
-		Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 		RaycastHit hit;
 
-		if (Physics.Raycast(Ray, out hit ,1000))
+		if (Physics.Raycast(ray, out hit ,1000))
 		{
 				if(Input.GetMouseButtonDown(0))
 				{
 					if(hit.collider.gameObject.name==GameobjectName)
 					{
-						// dummy is static and shared by all switches, so it is reset here: no
+						// angleIndex is static and shared by all switches, so it is reset here: no
 						// match leaves -1, and the switch turns to the first angle.
-						dummy=-1;
+						angleIndex=-1;
 						for(int i=0;i<=AnglesAvailable.Length - 1;i++)
 						{
 							if((int)hit.collider.transform.eulerAngles.y==(AnglesAvailable[i]+360)%360)
 							{
-								dummy=i;
+								angleIndex=i;
 							}
 						}
 
-					if(dummy==AnglesAvailable.Length-1)
+					if(angleIndex==AnglesAvailable.Length-1)
 					{
-						dummy=0;
+						angleIndex=0;
 						Vector3 pos=new Vector3(0,0,0);
-						pos.y=AnglesAvailable[dummy];
+						pos.y=AnglesAvailable[angleIndex];
 						hit.transform.eulerAngles=  pos;
 						ArrowDirectionControl();
 						
@@ -114,7 +112,7 @@ public class SwitchScript : MonoBehaviour {
 					else
 					{
 						Vector3 pos=new Vector3(0,0,0);
-						pos.y=AnglesAvailable[dummy+1];
+						pos.y=AnglesAvailable[angleIndex+1];
 						hit.transform.eulerAngles=  pos;
 						ArrowDirectionControl();
 						
