@@ -41,10 +41,10 @@ public class IntroHow : MonoBehaviour {
     public void StartCube() {
         // Each call starts its own coroutine, so repeated presses only reactivate already shown
         // objects.
-        StartCoroutine(Wait()); 
+        StartCoroutine(WaitCube()); 
     }
     public void CollectorStart() {
-        StartCoroutine(WaitCube());
+        StartCoroutine(WaitCollector());
     
     }
     public void SwitchesStart() {
@@ -55,7 +55,7 @@ public class IntroHow : MonoBehaviour {
         Application.LoadLevel("Level0");
     }
 
-    IEnumerator Wait() {
+    IEnumerator WaitCube() {
 
 
         yield return new WaitForSeconds(3);
@@ -64,7 +64,7 @@ public class IntroHow : MonoBehaviour {
     
     }
 
-    IEnumerator WaitCube() {
+    IEnumerator WaitCollector() {
 
 
         yield return new WaitForSeconds(3);
