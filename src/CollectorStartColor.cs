@@ -58,7 +58,7 @@ public class CollectorStartColor : MonoBehaviour {
 			}
 		}
 
-		void InstantiateCubes()
+		void ApplyStartColor()
 		{
 			CollectorColorController();
 		}
@@ -80,7 +80,7 @@ public class CollectorStartColor : MonoBehaviour {
 				}
 				else
 				{
-					InstantiateCubes();
+					ApplyStartColor();
 				}
 			}
 			else if(rand<0.4f)
@@ -92,7 +92,7 @@ public class CollectorStartColor : MonoBehaviour {
 				}
 				else
 				{
-					InstantiateCubes();
+					ApplyStartColor();
 				}
 			}
 			else if(rand<0.6f)
@@ -104,7 +104,7 @@ public class CollectorStartColor : MonoBehaviour {
 				}
 				else
 				{
-					InstantiateCubes();
+					ApplyStartColor();
 				}
 			}
 			else if(rand<0.8f)
@@ -116,7 +116,7 @@ public class CollectorStartColor : MonoBehaviour {
 				}
 				else
 				{
-					InstantiateCubes();
+					ApplyStartColor();
 				}
 			}
 			else if(rand<1f)
@@ -128,7 +128,7 @@ public class CollectorStartColor : MonoBehaviour {
 				}
 				else
 				{
-					InstantiateCubes();
+					ApplyStartColor();
 				}
 			}
 		}
